@@ -56,19 +56,20 @@ namespace Microsoft.Office.Interop.Excel
     }
     
     /// <summary>
-    /// Without an InterfaceType attribute the runtime treats this as a dual interface.
+    /// Only a few members are declared, so calls go through IDispatch by DispId, as for Range.
     /// </summary>
     [global::System.Runtime.InteropServices.ComImport()]
     [global::System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [global::System.Runtime.InteropServices.GuidAttribute("000208DA-0000-0000-C000-000000000046")]
+    [global::System.Runtime.InteropServices.InterfaceTypeAttribute(((short)(2)))]
     public interface _Workbook
     {
         /// <summary>
-        /// Returned as a raw IDispatch object. Callers cast it to the worksheet interface they
-        /// need.
+        /// Returned as a raw IDispatch object, typed dynamic as the interop types present it.
+        /// Callers cast it to the worksheet interface they need.
         /// </summary>
         [global::System.Runtime.InteropServices.DispIdAttribute(307)]
-        object ActiveSheet {
+        dynamic ActiveSheet {
             [global::System.Runtime.InteropServices.DispIdAttribute(307)]
             [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.IDispatch)]
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType=global::System.Runtime.CompilerServices.MethodCodeType.Runtime)]
@@ -135,7 +136,15 @@ namespace Microsoft.Office.Interop.Excel
     
     [global::System.Runtime.InteropServices.ComImport()]
     [global::System.Runtime.InteropServices.TypeIdentifierAttribute()]
+    [global::System.Runtime.InteropServices.GuidAttribute("000208DA-0000-0000-C000-000000000046")]
+    public interface Workbook : _Workbook
+    {
+    }
+    
+    [global::System.Runtime.InteropServices.ComImport()]
+    [global::System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [global::System.Runtime.InteropServices.GuidAttribute("000208DB-0000-0000-C000-000000000046")]
+    [global::System.Runtime.InteropServices.InterfaceTypeAttribute(((short)(2)))]
     [global::System.Reflection.DefaultMemberAttribute("_Default")]
     public interface Workbooks : global::System.Collections.IEnumerable
     {
@@ -157,6 +166,7 @@ namespace Microsoft.Office.Interop.Excel
     [global::System.Runtime.InteropServices.ComImport()]
     [global::System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [global::System.Runtime.InteropServices.GuidAttribute("000208D5-0000-0000-C000-000000000046")]
+    [global::System.Runtime.InteropServices.InterfaceTypeAttribute(((short)(2)))]
     [global::System.Reflection.DefaultMemberAttribute("_Default")]
     public interface _Application
     {
@@ -191,9 +201,29 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
     
+    /// <summary>
+    /// new Application() creates the CoClass, which starts Excel, and casts it to this interface.
+    /// </summary>
+    [global::System.Runtime.InteropServices.ComImport()]
+    [global::System.Runtime.InteropServices.GuidAttribute("000208D5-0000-0000-C000-000000000046")]
+    [global::System.Runtime.InteropServices.CoClassAttribute(typeof(ApplicationClass))]
+    public interface Application : _Application
+    {
+    }
+    
+    /// <summary>
+    /// Excel's application class ID; creating it asks COM to start Excel.
+    /// </summary>
+    [global::System.Runtime.InteropServices.ComImport()]
+    [global::System.Runtime.InteropServices.GuidAttribute("00024500-0000-0000-C000-000000000046")]
+    public class ApplicationClass
+    {
+    }
+    
     [global::System.Runtime.InteropServices.ComImport()]
     [global::System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [global::System.Runtime.InteropServices.GuidAttribute("000208D8-0000-0000-C000-000000000046")]
+    [global::System.Runtime.InteropServices.InterfaceTypeAttribute(((short)(2)))]
     public interface _Worksheet
     {
         /// <summary>
