@@ -83,6 +83,7 @@ namespace ElreRel.Clases
                                         offlineTime.duration = int.Parse(values.Value<string>("duration"));
 
                                         dayData.offlineTimes.Add(offlineTime);
+                                        dayData.totalOffline += offlineTime.duration;
                                     }
                                 }
                             }

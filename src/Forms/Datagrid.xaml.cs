@@ -24,8 +24,8 @@ namespace ElreRel.Forms
         }
 
         /// <summary>
-        /// The list is bound directly, so the grid's columns and the export follow Workday's
-        /// properties.
+        /// The list is bound directly; the columns that Datagrid.xaml declares follow Workday's
+        /// Display Order, as the export does.
         /// </summary>
         public void SetData(List<Workday> workdays)
         {
@@ -54,10 +54,14 @@ namespace ElreRel.Forms
                 int rowIndex = 1;
                 int colIndex = 1;
 
-                // Sheet row rowIndex is always rows + 1; the first pass writes the column headers
-                // instead of item data.
-                for (var rows = 0; rows < this.dataGrid.Items.Count-1; rows++)
+                // Sheet row 1 holds the column headers; each workday follows on its own row, and
+                // the grid's new-row placeholder, which is no Workday, is skipped.
+                for (var rows = -1; rows < this.dataGrid.Items.Count; rows++)
                 {
+                    Workday workday = rows < 0 ? null : (this.dataGrid.Items[rows] as Workday);
+                    if (rows >= 0 && workday == null)
+                        continue;
+
                     for (var cols = 0; cols < this.dataGrid.Columns.Count; cols++)
                     {
                         if (rowIndex == 1)
@@ -66,7 +70,6 @@ namespace ElreRel.Forms
                         }
                         else
                         {
-                            Workday workday = (this.dataGrid.Items[rows] as Workday);
                             // The cell takes the cols-th property from Utils.GetProperty, so it
                             // matches the header only while column order follows that property
                             // order. A null value throws in ToString and ends the export in the

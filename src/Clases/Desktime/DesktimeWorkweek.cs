@@ -10,7 +10,7 @@ namespace ElreRel.Clases.Desktime
         public User user;
 
         /// <summary>
-        /// Slots start null. GetWeek passes each slot as it stands.
+        /// Slots start null. GetWeek gives each slot a new DesktimeWorkday before fetching it.
         /// </summary>
         public DesktimeWorkday[] workdays = new DesktimeWorkday[5];
 
@@ -21,6 +21,7 @@ namespace ElreRel.Clases.Desktime
             for (int i = 0; i < 5; i++)
             {
                 DateTime day = firstDayOfWeek.AddDays(i);
+                workdays[i] = new DesktimeWorkday();
                 await Desktime_API.GetUserTimes(user, day, workdays[i]);
             }
         }
