@@ -135,7 +135,6 @@ namespace Microsoft.Office.Interop.Excel
     }
     
     [global::System.Runtime.InteropServices.ComImport()]
-    [global::System.Runtime.InteropServices.TypeIdentifierAttribute()]
     [global::System.Runtime.InteropServices.GuidAttribute("000208DA-0000-0000-C000-000000000046")]
     public interface Workbook : _Workbook
     {
