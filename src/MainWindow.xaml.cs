@@ -106,11 +106,11 @@ namespace ElreRel
             string title = "ElreRel";
             string message = "ElreRel sigue ejecutandose en segundo plano";
 
+            this.tbi.HideBalloonTip();
+
             this.tbi.ShowBalloonTip(title, message, BalloonIcon.Info);
 
             this.tbi.ShowBalloonTip(title, message, tbi.Icon, false);
-
-            this.tbi.HideBalloonTip();
         }
 
         public void OnDoubleTrayClick(object sender, EventArgs e)

@@ -80,10 +80,10 @@ namespace ElreRel
 
                     while (this.reader.Read())
                     {
-                        // Results with fewer than 9 columns pass unchecked; wider rows are kept
+                        // Results with fewer than 10 columns pass unchecked; wider rows are kept
                         // only when columns 8 and 9 hold valid dates, which drops zero dates let
                         // through by AllowZeroDateTime.
-                        if(this.reader.FieldCount < 9 || (this.reader.GetMySqlDateTime(8).IsValidDateTime && this.reader.GetMySqlDateTime(9).IsValidDateTime))
+                        if(this.reader.FieldCount < 10 || (this.reader.GetMySqlDateTime(8).IsValidDateTime && this.reader.GetMySqlDateTime(9).IsValidDateTime))
                         {
                             string[] row = new string[this.reader.FieldCount];
 

@@ -7,7 +7,7 @@ namespace ElreRel.Tests
     public class ScheduleTests
     {
         [Fact]
-        public void EachWorkdayGivesItsOwnRequiredTimeAndSundayTheMondayOne()
+        public void EachWorkdayGivesItsOwnRequiredTimeAndSundayNone()
         {
             Schedule schedule = new Schedule(1, "Jornada", 1, 2, 3, 4, 5, 6);
 
@@ -17,7 +17,7 @@ namespace ElreRel.Tests
             Assert.Equal(4, schedule.GetRequiredTime(DayOfWeek.Thursday));
             Assert.Equal(5, schedule.GetRequiredTime(DayOfWeek.Friday));
             Assert.Equal(6, schedule.GetRequiredTime(DayOfWeek.Saturday));
-            Assert.Equal(1, schedule.GetRequiredTime(DayOfWeek.Sunday));
+            Assert.Equal(0, schedule.GetRequiredTime(DayOfWeek.Sunday));
         }
     }
 }

@@ -18,6 +18,13 @@ namespace ElreRel.Clases
         /// </summary>
         public static string managerEmail = "manager1@company.example;manager2@company.example";
 
+        /// <summary>
+        /// The file server's FTP password and the SMTP relay's password. config.cfg sets them, so
+        /// the program itself holds only these placeholders.
+        /// </summary>
+        public static string ftpPassword = "<FTP_PASSWORD>";
+        public static string smtpPassword = "<SMTP_PASSWORD>";
+
         public static bool showRandomPhrases = true;
         public static string version = "1001";
     }

@@ -153,7 +153,7 @@ namespace ElreRel.Clases
                     string ManagerHTML = FormManagerEmail();
 
                     Utils.WriteLine($"Recuperando workdays...");
-                    foreach (Workday w in GetWorkdays())
+                    foreach (Workday w in GetWorkdays() ?? new List<Workday>())
                     {
                         //Si coincide la hora de envio correo al usuario, se le envia el suyo
                         if (hour == Config.emailSendHour && !string.IsNullOrEmpty(w.relatedUser.email))
@@ -177,7 +177,7 @@ namespace ElreRel.Clases
 
                     if (hour == Config.emailSendHour_manager)
                     {
-                        string[] emailList = Config.managerEmail.Split(';');
+                        string[] emailList = Config.managerEmail.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                         if(emailList.Length > 0)
                         {
                             foreach(string email in emailList)
@@ -286,7 +286,7 @@ namespace ElreRel.Clases
             else
                 ManagerHTML += "<td>" + ToHoursAndMinutes(w.lunch_time) + "</td>";
 
-            if (w.desktime_realtime > w.relatedUser.schedule.GetRequiredTime(date.DayOfWeek) * 60 && !(w.pincho_time > 0))
+            if (w.desktime_realtime > w.relatedUser.schedule?.GetRequiredTime(date.DayOfWeek) * 60 && !(w.pincho_time > 0))
                 ManagerHTML += "<td bgcolor=\"f3f593\">" + ToHoursAndMinutes(w.pincho_time) + "</td>";
             else
                 ManagerHTML += "<td>" + ToHoursAndMinutes(w.pincho_time) + "</td>";
@@ -362,7 +362,7 @@ namespace ElreRel.Clases
                 else
                     table += "<td>" + ToHoursAndMinutes(w.lunch_time) + "</td>";
 
-                if (w.desktime_realtime > w.relatedUser.schedule.GetRequiredTime(date.DayOfWeek) * 60 && !(w.pincho_time > 0))
+                if (w.desktime_realtime > w.relatedUser.schedule?.GetRequiredTime(date.DayOfWeek) * 60 && !(w.pincho_time > 0))
                     table += "<td bgcolor=\"f3f593\">" + ToHoursAndMinutes(w.pincho_time) + "</td>";
                 else
                     table += "<td>" + ToHoursAndMinutes(w.pincho_time) + "</td>";
@@ -370,7 +370,7 @@ namespace ElreRel.Clases
                 table += "</tr>";
                 table += "</table>";
 
-                bool fired = w.desktime_realtime < w.relatedUser.schedule.GetRequiredTime(date.DayOfWeek) * 60;
+                bool fired = w.desktime_realtime < w.relatedUser.schedule?.GetRequiredTime(date.DayOfWeek) * 60;
                 if (fired)
                 {
                     table += "<tr align=center>";
@@ -399,7 +399,7 @@ namespace ElreRel.Clases
                     table += "</tr><br>";
                 }
 
-                bool pinchoTime = w.desktime_realtime > w.relatedUser.schedule.GetRequiredTime(date.DayOfWeek) * 60 && !(w.pincho_time > 0);
+                bool pinchoTime = w.desktime_realtime > w.relatedUser.schedule?.GetRequiredTime(date.DayOfWeek) * 60 && !(w.pincho_time > 0);
                 if (pinchoTime)
                 {
                     table += "<tr align=center>";
@@ -518,11 +518,11 @@ namespace ElreRel.Clases
 
                 //Enviamos el correo a cada usuario si coincide la hora
                 Utils.WriteLine($"Enviando correo a " + w.relatedUser.email);
-                SMTP.SendEmail(w.relatedUser.email, emailHTML);
+                w.emailSent = SMTP.SendEmail(w.relatedUser.email, emailHTML);
 
                 //Marcamos la jornada como informada en la BBDD
-                w.emailSent = true;
-                mainWindow.mysql.UpdateWorkday(w);
+                if (w.emailSent)
+                    mainWindow.mysql.UpdateWorkday(w);
             }
             else
             {
@@ -533,7 +533,7 @@ namespace ElreRel.Clases
         public void ReadTextFile(string url)
         {
             WebClient client = new WebClient();
-            client.Credentials = new NetworkCredential("ftpuser@files.example", "<FTP_PASSWORD>");
+            client.Credentials = new NetworkCredential("ftpuser@files.example", Config.ftpPassword);
 
             Utils.WriteLine($"Recuperando y leyendo desde " + url);
             try
@@ -551,6 +551,10 @@ namespace ElreRel.Clases
             catch (WebException)
             {
             }
+            finally
+            {
+                client.Dispose();
+            }
         }
 
         private List<string> ListFiles(string url)
@@ -563,7 +567,7 @@ namespace ElreRel.Clases
             {
                 FtpWebRequest ftpRequest = (FtpWebRequest)WebRequest.Create(url);
                 ftpRequest.Method = WebRequestMethods.Ftp.ListDirectory;
-                ftpRequest.Credentials = new NetworkCredential("ftpuser@files.example", "<FTP_PASSWORD>");
+                ftpRequest.Credentials = new NetworkCredential("ftpuser@files.example", Config.ftpPassword);
                 FtpWebResponse response = (FtpWebResponse)ftpRequest.GetResponse();
                 Stream responseStream = response.GetResponseStream();
                 StreamReader streamReader = new StreamReader(responseStream);
@@ -602,7 +606,7 @@ namespace ElreRel.Clases
 
             using (WebClient client = new WebClient())
             {
-                client.DownloadFile("http://files.example/ElreRel_Update.msi", downloadFolderPath + "/ElreRel_Update.msi");
+                client.DownloadFile("https://files.example/ElreRel_Update.msi", downloadFolderPath + "/ElreRel_Update.msi");
             }
 
             Process.Start(downloadFolderPath + "/ElreRel_Update.msi");

@@ -7,7 +7,7 @@ namespace ElreRel.Clases
 {
     public static class SMTP
     {
-        public static void SendEmail(string to, string message) {
+        public static bool SendEmail(string to, string message) {
             try
             {
                 var mail = new MailMessage();
@@ -16,9 +16,9 @@ namespace ElreRel.Clases
                 mail.From = new MailAddress(us);
                 mail.IsBodyHtml = true;
 
-                // Recipients are split on ';'. A trailing or doubled semicolon leaves an empty
-                // entry, which MailAddressCollection.Add rejects with an exception.
-                string[] arr = to.Split(";".ToCharArray());
+                // Recipients are split on ';'. The empty entries that a trailing or doubled
+                // semicolon leaves are dropped, as MailAddressCollection.Add rejects them.
+                string[] arr = to.Split(";".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                 foreach (string sa in arr)
                     mail.To.Add(sa);
 
@@ -26,20 +26,21 @@ namespace ElreRel.Clases
                 mail.Body = message;
 
                 SmtpServer.Port = 26;
-                SmtpServer.Credentials = new NetworkCredential(us, pass);
+                SmtpServer.Credentials = new NetworkCredential(us, Config.smtpPassword);
                 SmtpServer.EnableSsl = true;
 
                 SmtpServer.Send(mail);
+                return true;
             }
             catch (Exception ex)
             {
                 // Any failure, including a bad address, ends here. It is shown in a message box
-                // and never rethrown to the caller.
+                // and never rethrown; the caller sees false.
                 MessageBox.Show(ex.ToString());
+                return false;
             }
         }
 
         static private string us = "reports@mailrelay.example";
-        static private string pass = "<SMTP_PASSWORD>";
     }
 }

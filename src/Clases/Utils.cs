@@ -12,9 +12,9 @@ namespace ElreRel.Clases
         #region extensions
         public static PropertyInfo GetProperty(this Type type, int index)
         {
-            // Finds a property by its Display Order. Every public property of the type needs a
-            // DisplayAttribute, or the [0] index throws. Returns null when no Order matches.
-            return type.GetProperties().FirstOrDefault(p => ((DisplayAttribute)p.GetCustomAttributes(typeof(DisplayAttribute), false)[0]).Order == index);
+            // Finds a property by its Display Order; properties without a DisplayAttribute are
+            // passed over. Returns null when no Order matches.
+            return type.GetProperties().FirstOrDefault(p => p.GetCustomAttribute<DisplayAttribute>()?.Order == index);
         }
         #endregion
 

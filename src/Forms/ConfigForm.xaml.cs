@@ -76,6 +76,15 @@ namespace ElreRel.Forms
                         case "Data_Day":
                             Clases.Config.sendWorkday = (Clases.Config.SendWorkday)Int32.Parse(line[1]);
                             break;
+
+                        // A password keeps all the text after the first '=', which it may hold.
+                        case "FTP_Password":
+                            Clases.Config.ftpPassword = l.Substring(l.IndexOf('=') + 1);
+                            break;
+
+                        case "SMTP_Password":
+                            Clases.Config.smtpPassword = l.Substring(l.IndexOf('=') + 1);
+                            break;
                     }
                 }
             }
@@ -89,8 +98,9 @@ namespace ElreRel.Forms
         }
 
         /// <summary>
-        /// The hours are parsed before the file is written, so a non-numeric hour throws and leaves
-        /// config.cfg unchanged. sendWorkday has already been updated by then.
+        /// The hours are checked first, so a non-numeric hour is reported and leaves both
+        /// Clases.Config and config.cfg unchanged. The passwords have no control and are written
+        /// back as they were loaded.
         /// </summary>
         private void SaveBtn_Click(object sender, RoutedEventArgs e)
         {
@@ -105,13 +115,21 @@ namespace ElreRel.Forms
 
             path = path.Substring(0, path.LastIndexOf("\\")) + "\\config.cfg";
 
+            if (!Int32.TryParse(this.hourTxtBox.Text, out int hour) || !Int32.TryParse(this.hourTxtBox_Manager.Text, out int managerHour))
+            {
+                MessageBox.Show("La hora de envío debe ser un número");
+                return;
+            }
+
             Clases.Config.sendWorkday = (Clases.Config.SendWorkday)this.dayCombo.SelectedIndex;
 
-            Clases.Config.emailSendHour = Int32.Parse(this.hourTxtBox.Text);
+            Clases.Config.emailSendHour = hour;
             Clases.Config.managerEmail = this.emailTxtbox.Text;
-            Clases.Config.emailSendHour_manager = Int32.Parse(this.hourTxtBox_Manager.Text);
+            Clases.Config.emailSendHour_manager = managerHour;
 
             options.Add("Data_Day=" + this.dayCombo.SelectedIndex);
+            options.Add("FTP_Password=" + Clases.Config.ftpPassword);
+            options.Add("SMTP_Password=" + Clases.Config.smtpPassword);
 
             File.WriteAllLines(path, options);
 

@@ -100,7 +100,9 @@ namespace ElreRel.Forms
             }
             finally
             {
-                // Quit runs on every path, including errors and a cancelled dialog.
+                // On every path, including errors and a cancelled dialog, the workbook is closed
+                // unsaved, so no save prompt holds the hidden Excel, and Excel quits.
+                workbook.Close(false);
                 excel.Quit();
                 workbook = null;
                 excel = null;
@@ -109,6 +111,10 @@ namespace ElreRel.Forms
         private void ExportBtn_Click(object sender, RoutedEventArgs e)
         {
             this.ExportToExcel();
+            // Excel exits only once every COM object of the export is released; they are all
+            // unreachable now.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
     }
 }

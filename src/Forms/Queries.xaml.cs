@@ -89,7 +89,8 @@ namespace ElreRel.Forms
         /// </summary>
         private void GetSelectedUserBtn_Click(object sender, RoutedEventArgs e)
         {
-            workdaysQuery.Clear();
+            // A new list, so the one the grid may still show stays whole.
+            workdaysQuery = new List<Workday>();
             List<User> users = new List<User>();
 
             if (userLstBx.SelectedItems.Count > 0)
@@ -254,14 +255,23 @@ namespace ElreRel.Forms
                         }
 
                         // CALCULAR DIFERENCIA DE TIEMPO.
-                        newWorkday.difference = (newWorkday.relatedUser.schedule.GetRequiredTime(DateTime.Parse(newWorkday.datetime).DayOfWeek) * 60) - newWorkday.desktime_realtime;
-                        // A positive difference means real time fell short of the required time
-                        // and gets a leading minus. For example, 28800 required and 27000 real
-                        // give 1800, shown as "-0h 30m".
-                        if (newWorkday.difference > 0)
-                            newWorkday.difference_string = "-";
+                        // A user without a schedule, or a date that did not parse, leaves the
+                        // difference unfilled, and the row is still added.
+                        try
+                        {
+                            newWorkday.difference = (newWorkday.relatedUser.schedule.GetRequiredTime(DateTime.Parse(newWorkday.datetime).DayOfWeek) * 60) - newWorkday.desktime_realtime;
+                            // A positive difference means real time fell short of the required time
+                            // and gets a leading minus. For example, 28800 required and 27000 real
+                            // give 1800, shown as "-0h 30m".
+                            if (newWorkday.difference > 0)
+                                newWorkday.difference_string = "-";
 
-                        newWorkday.difference_string += ToHoursAndMinutes(Math.Abs(newWorkday.difference));
+                            newWorkday.difference_string += ToHoursAndMinutes(Math.Abs(newWorkday.difference));
+                        }
+                        catch (Exception e)
+                        {
+                            Utils.WriteLine("Ha ocurrido un error: " + e);
+                        }
 
                         // This parse is outside any try, so a bad value here throws out of
                         // GetWorkdays.
@@ -289,7 +299,7 @@ namespace ElreRel.Forms
 
             if (seconds >= 60)
             {
-                float minutes = (float)seconds / 60;
+                float minutes = (float)Math.Round((float)seconds / 60);
                 float hours = (float)Math.Floor(minutes / 60);
                 float minutes_remaining = (float)minutes % 60;
 

@@ -32,8 +32,8 @@ namespace Prirarix.Classes
         }
         
         /// <summary>
-        /// Sunday has no field of its own and falls to the default branch, so it returns the Monday
-        /// value.
+        /// Sunday has no field of its own and falls to the default branch: it is no working day, so
+        /// it requires no time.
         /// </summary>
         public int GetRequiredTime (DayOfWeek day)
         {
@@ -58,7 +58,7 @@ namespace Prirarix.Classes
                     return this.saturday;
 
                 default:
-                    return this.monday;
+                    return 0;
             }
         }
         /// <summary>

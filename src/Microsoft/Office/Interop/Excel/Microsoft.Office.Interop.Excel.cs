@@ -132,6 +132,25 @@ namespace Microsoft.Office.Interop.Excel
                     [global::System.Runtime.InteropServices.In()]
                     [global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)]
                     object Local);
+        
+        /// <summary>
+        /// SaveChanges false closes the workbook without saving it and without asking.
+        /// </summary>
+        [global::System.Runtime.InteropServices.DispIdAttribute(277)]
+        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall, MethodCodeType=global::System.Runtime.CompilerServices.MethodCodeType.Runtime)]
+        void Close(
+                    [global::System.Runtime.InteropServices.Optional()]
+                    [global::System.Runtime.InteropServices.In()]
+                    [global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)]
+                    object SaveChanges, 
+                    [global::System.Runtime.InteropServices.Optional()]
+                    [global::System.Runtime.InteropServices.In()]
+                    [global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)]
+                    object Filename, 
+                    [global::System.Runtime.InteropServices.Optional()]
+                    [global::System.Runtime.InteropServices.In()]
+                    [global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)]
+                    object RouteWorkbook);
     }
     
     [global::System.Runtime.InteropServices.ComImport()]
