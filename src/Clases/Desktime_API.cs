@@ -72,10 +72,6 @@ namespace ElreRel.Clases
                                     // Recorremos cada parte del json de la app (Nombre, id, duración...)
                                     foreach (JToken values in jsonApp)
                                     {
-                                        string offlineName = values.Value<string>("name").ToLower();
-
-
-
                                         // Cread y llenar un vector con los datos offline del día
                                         DesktimeOfflineTime offlineTime = new DesktimeOfflineTime();
 

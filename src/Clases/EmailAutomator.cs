@@ -597,7 +597,6 @@ namespace ElreRel.Clases
 
         public void UpdateApp()
         {
-            string exePath = System.Windows.Forms.Application.ExecutablePath.Substring(0, System.Windows.Forms.Application.ExecutablePath.LastIndexOf("\\"));
             string downloadFolderPath = new KnownFolder(KnownFolderType.Downloads).Path;
 
             //Eliminamos el fichero MSI Previo si existe
