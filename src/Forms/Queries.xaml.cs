@@ -301,7 +301,7 @@ namespace ElreRel.Forms
             {
                 float minutes = (float)Math.Round((float)seconds / 60);
                 float hours = (float)Math.Floor(minutes / 60);
-                float minutes_remaining = (float)minutes % 60;
+                float minutes_remaining = minutes % 60;
 
                 if (minus)
                     return "-" + hours + "h " + Math.Round(minutes_remaining) + "m";
